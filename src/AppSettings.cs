@@ -1,5 +1,3 @@
-using Z.ExtensionMethods;
-
 namespace Obsalin
 {
 	public class AppSettings

@@ -5,11 +5,7 @@
  * counts. SetData later swaps in the result and log lists and stamps the time.
  */
 using Obsalin.Shared.Infrastructure;
-using Obsalin.Shared.Infrastructure.Databases;
-using Obsalin.Shared.Services;
-using Obsalin.Shared.Services.Analytics;
 using Obsalin.Shared.Services.Crm;
-using Obsalin.Shared.Services.Om;
 using Obsalin.Shared.Services.Outbounds;
 using Sunny.UI;
 using System;

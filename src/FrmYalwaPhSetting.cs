@@ -75,7 +75,7 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
@@ -119,7 +119,7 @@ namespace Obsalin
             LblOptions.Text = Lang.Options;
             IsSaveOnlyHasPhone.Text = Lang.IsSaveOnlyHasPhone;
             LblInterval.Text = Lang.Interval;
-            LblIntervalList.Text = Lang.GetDetail;
+            LblIntervalList.Text = Lang.GetList;
             LblIntervalNextPage.Text = Lang.NextPage;
             LblIntervalDetail.Text = Lang.GetDetail;
             LblSecond1.Text = Lang.Seconds;
@@ -166,6 +166,123 @@ namespace Obsalin
             }
             base.Dispose(disposing);
         }
+
+        #region Windows Form Designer generated code
+        private void InitializeComponent()
+        {
+            this.Tab1 = new Sunny.UI.UITabControl();
+            this.TabOptions = new System.Windows.Forms.TabPage();
+            this.TabFilters = new System.Windows.Forms.TabPage();
+            this.FilterUrls = new Sunny.UI.UITextBox();
+            this.LblFilterUrls = new Sunny.UI.UILabel();
+            this.LblSecond1 = new Sunny.UI.UILabel();
+            this.IntervalListMin = new Sunny.UI.UITextBox();
+            this.LblIntervalList = new Sunny.UI.UILabel();
+            this.uiLabel11 = new Sunny.UI.UILabel();
+            this.IntervalListMax = new Sunny.UI.UITextBox();
+            this.uiLabel7 = new Sunny.UI.UILabel();
+            this.IntervalNextPageMax = new Sunny.UI.UITextBox();
+            this.LblSecond2 = new Sunny.UI.UILabel();
+            this.IntervalNextPageMin = new Sunny.UI.UITextBox();
+            this.LblIntervalNextPage = new Sunny.UI.UILabel();
+            this.uiLabel1 = new Sunny.UI.UILabel();
+            this.IntervalDetailMax = new Sunny.UI.UITextBox();
+            this.LblSecond3 = new Sunny.UI.UILabel();
+            this.IntervalDetailMin = new Sunny.UI.UITextBox();
+            this.LblIntervalDetail = new Sunny.UI.UILabel();
+            this.BtnReset = new Sunny.UI.UISymbolButton();
+            this.Password = new Sunny.UI.UITextBox();
+            this.LblPassword = new Sunny.UI.UILabel();
+            this.Username = new Sunny.UI.UITextBox();
+            this.LblUsername = new Sunny.UI.UILabel();
+            this.LblLogin = new Sunny.UI.UILabel();
+            this.LblInterval = new Sunny.UI.UILabel();
+            this.LblOptions = new Sunny.UI.UILabel();
+            this.IsSaveOnlyHasPhone = new Sunny.UI.UICheckBox();
+            this.FilterPhoneInitialInfo = new Sunny.UI.UILabel();
+            this.FilterPhoneInitial = new Sunny.UI.UITextBox();
+            this.LblPhoneFormat = new Sunny.UI.UILabel();
+            this.LblFilterPhoneInitial = new Sunny.UI.UILabel();
+            this.PhoneFormat = new Sunny.UI.UIComboBox();
+            this.SuspendLayout();
+            this.ClientSize = new System.Drawing.Size(560, 420);
+            this.Tab1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.Tab1.Controls.AddRange(new System.Windows.Forms.Control[] { this.TabOptions, this.TabFilters });
+            this.LblLogin.Location = new System.Drawing.Point(15, 10);
+            this.LblUsername.Location = new System.Drawing.Point(30, 40);
+            this.Username.Location = new System.Drawing.Point(150, 37);
+            this.Username.Size = new System.Drawing.Size(250, 23);
+            this.LblPassword.Location = new System.Drawing.Point(30, 72);
+            this.Password.Location = new System.Drawing.Point(150, 69);
+            this.Password.Size = new System.Drawing.Size(250, 23);
+            this.Password.PasswordChar = '*';
+            this.LblOptions.Location = new System.Drawing.Point(15, 104);
+            this.IsSaveOnlyHasPhone.Location = new System.Drawing.Point(30, 130);
+            this.IsSaveOnlyHasPhone.Size = new System.Drawing.Size(370, 24);
+            this.IsSaveOnlyHasPhone.CheckedChanged += new System.EventHandler(this.IsSaveOnlyHasPhone_CheckedChanged);
+            this.LblInterval.Location = new System.Drawing.Point(15, 164);
+            this.LblIntervalList.Location = new System.Drawing.Point(30, 194);
+            this.IntervalListMin.Location = new System.Drawing.Point(150, 191);
+            this.uiLabel11.Location = new System.Drawing.Point(255, 194);
+            this.uiLabel11.Size = new System.Drawing.Size(20, 23);
+            this.uiLabel11.Text = "-";
+            this.IntervalListMax.Location = new System.Drawing.Point(275, 191);
+            this.LblSecond1.Location = new System.Drawing.Point(380, 194);
+            this.LblIntervalNextPage.Location = new System.Drawing.Point(30, 226);
+            this.IntervalNextPageMin.Location = new System.Drawing.Point(150, 223);
+            this.uiLabel7.Location = new System.Drawing.Point(255, 226);
+            this.uiLabel7.Size = new System.Drawing.Size(20, 23);
+            this.uiLabel7.Text = "-";
+            this.IntervalNextPageMax.Location = new System.Drawing.Point(275, 223);
+            this.LblSecond2.Location = new System.Drawing.Point(380, 226);
+            this.LblIntervalDetail.Location = new System.Drawing.Point(30, 258);
+            this.IntervalDetailMin.Location = new System.Drawing.Point(150, 255);
+            this.uiLabel1.Location = new System.Drawing.Point(255, 258);
+            this.uiLabel1.Size = new System.Drawing.Size(20, 23);
+            this.uiLabel1.Text = "-";
+            this.IntervalDetailMax.Location = new System.Drawing.Point(275, 255);
+            this.LblSecond3.Location = new System.Drawing.Point(380, 258);
+            this.TabOptions.Controls.AddRange(new System.Windows.Forms.Control[] {
+                this.LblLogin, this.LblUsername, this.Username, this.LblPassword, this.Password,
+                this.LblOptions, this.IsSaveOnlyHasPhone, this.LblInterval, this.LblIntervalList,
+                this.IntervalListMin, this.uiLabel11, this.IntervalListMax, this.LblSecond1,
+                this.LblIntervalNextPage, this.IntervalNextPageMin, this.uiLabel7, this.IntervalNextPageMax,
+                this.LblSecond2, this.LblIntervalDetail, this.IntervalDetailMin, this.uiLabel1,
+                this.IntervalDetailMax, this.LblSecond3
+            });
+            this.LblPhoneFormat.Location = new System.Drawing.Point(15, 15);
+            this.LblPhoneFormat.Text = "Phone format";
+            this.PhoneFormat.Location = new System.Drawing.Point(150, 12);
+            this.PhoneFormat.Size = new System.Drawing.Size(250, 23);
+            this.PhoneFormat.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.PhoneFormat.Items.AddRange(new object[] { "(+62) 812-3456-7890", "+62 812 3456 7890", "0812-3456-7890" });
+            this.PhoneFormat.SelectedIndexChanged += new System.EventHandler(this.PhoneFormat_SelectedIndexChanged);
+            this.LblFilterPhoneInitial.Location = new System.Drawing.Point(15, 47);
+            this.LblFilterPhoneInitial.Text = "Phone initials";
+            this.FilterPhoneInitial.Location = new System.Drawing.Point(150, 44);
+            this.FilterPhoneInitial.Size = new System.Drawing.Size(250, 23);
+            this.FilterPhoneInitial.TextChanged += new System.EventHandler(this.FilterPhoneInitial_TextChanged);
+            this.FilterPhoneInitialInfo.Location = new System.Drawing.Point(150, 72);
+            this.FilterPhoneInitialInfo.Size = new System.Drawing.Size(380, 40);
+            this.LblFilterUrls.Location = new System.Drawing.Point(15, 120);
+            this.FilterUrls.Location = new System.Drawing.Point(150, 117);
+            this.FilterUrls.Size = new System.Drawing.Size(380, 200);
+            this.FilterUrls.Multiline = true;
+            this.TabFilters.Controls.AddRange(new System.Windows.Forms.Control[] {
+                this.LblPhoneFormat, this.PhoneFormat, this.LblFilterPhoneInitial, this.FilterPhoneInitial,
+                this.FilterPhoneInitialInfo, this.LblFilterUrls, this.FilterUrls
+            });
+            this.BtnReset.Location = new System.Drawing.Point(15, 385);
+            this.BtnReset.Size = new System.Drawing.Size(120, 23);
+            this.BtnReset.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.BtnReset.Click += new System.EventHandler(this.BtnReset_Click);
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.Controls.Add(this.Tab1);
+            this.Controls.Add(this.BtnReset);
+            this.Load += new System.EventHandler(this.FrmYalwaPhSetting_Load);
+            this.ResumeLayout(false);
+        }
+        #endregion
 
         private System.ComponentModel.IContainer components = null;
         private Sunny.UI.UITabControl Tab1;

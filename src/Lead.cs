@@ -1,0 +1,6 @@
+namespace Obsalin.Shared.Services.Crm
+{
+	public class Lead
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Obsalin.Shared.Services.Outbounds
+{
+	public class LeadTarget
+	{
+	}
+}

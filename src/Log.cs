@@ -1,0 +1,6 @@
+namespace Obsalin.Shared.Infrastructure
+{
+	public class Log
+	{
+	}
+}
