@@ -65,6 +65,8 @@ namespace Obsalin
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
 
                 step = 3;
+                foreach (Control interval in new Control[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax })
+                    Convert.ToInt32(interval.Text); // a bad interval stops OK before anything is saved
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA("");
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -80,6 +82,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 App.Debug($"step: {step}. {ex.Message}", "");
+                DialogResult = DialogResult.None;
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

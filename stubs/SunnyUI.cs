@@ -24,8 +24,30 @@ namespace Sunny.UI
 	/// <summary>A dialog with OK and Cancel at the bottom right; the area above them is left to the form's own controls.</summary>
 	public class UIEditForm : Form
 	{
-		protected Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK };
+		protected Button btnOK = new OKButton { Text = "OK" };
 		protected Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+		private bool ClickingOK;
+		private DialogResult ResultOfOK;
+
+		/// <summary>While OK's Click handlers run, the result the dialog will close with: OK, unless one sets it back to None, as on Windows (Mono would close at once).</summary>
+		public new DialogResult DialogResult
+		{
+			get { return ClickingOK ? ResultOfOK : base.DialogResult; }
+			set { if (ClickingOK) ResultOfOK = value; else base.DialogResult = value; }
+		}
+
+		private class OKButton : Button
+		{
+			protected override void OnClick(System.EventArgs e)
+			{
+				UIEditForm form = (UIEditForm)FindForm();
+				form.ClickingOK = true;
+				form.ResultOfOK = DialogResult.OK;
+				try { base.OnClick(e); }
+				finally { form.ClickingOK = false; }
+				form.DialogResult = form.ResultOfOK;
+			}
+		}
 
 		public UIEditForm()
 		{

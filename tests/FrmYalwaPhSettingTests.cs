@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Obsalin;
@@ -50,13 +51,22 @@ public class FrmYalwaPhSettingTests : IDisposable
 		Get<Control>(name).Text = text;
 	}
 
+	private int Warnings;
+
 	private string ClickOK()
 	{
 		TextWriter console = Console.Out;
 		StringWriter output = new StringWriter();
 		Console.SetOut(output);
+		Timer closeWarnings = new Timer { Interval = 100 };
+		closeWarnings.Tick += (sender, e) =>
+		{
+			foreach (Form box in new List<Form>(Application.OpenForms.Cast<Form>()))
+				if (box != Form) { Warnings++; box.Close(); }
+		};
+		closeWarnings.Start();
 		try { Get<Button>("btnOK").PerformClick(); }
-		finally { Console.SetOut(console); }
+		finally { Console.SetOut(console); closeWarnings.Dispose(); }
 		return output.ToString();
 	}
 
@@ -91,6 +101,7 @@ public class FrmYalwaPhSettingTests : IDisposable
 
 		Assert.Equal("", ClickOK());
 
+		Assert.Equal(DialogResult.OK, Form.DialogResult);
 		Assert.Equal("bob", Cfg.Username);
 		Assert.NotEqual("new secret", Cfg.Password);
 		Assert.Equal("new secret", Cfg.Password.DecryptRSA(""));
@@ -104,19 +115,19 @@ public class FrmYalwaPhSettingTests : IDisposable
 	}
 
 	[Fact]
-	public void OK_WithALetterInAnInterval_LogsStep3AndKeepsTheIntervals()
+	public void OK_WithALetterInAnInterval_WarnsStaysOpenAndSavesNothing()
 	{
 		Type("Username", "bob");
 		Type("Password", "new secret");
-		Get<CheckBox>("IsSaveOnlyHasPhone").Checked = true;
-		Type("IntervalListMin", "x");
-		Type("IntervalDetailMax", "12");
+		Type("IntervalListMin", "3");
+		Type("IntervalDetailMax", "x");
 
 		Assert.Contains("step: 3.", ClickOK());
 
-		Assert.Equal("bob", Cfg.Username);
-		Assert.Equal("new secret", Cfg.Password.DecryptRSA(""));
-		Assert.True(Cfg.IsSaveOnlyHasPhone);
+		Assert.Equal(1, Warnings);
+		Assert.Equal(DialogResult.None, Form.DialogResult);
+		Assert.Equal("ann", Cfg.Username);
+		Assert.Equal("old secret", Cfg.Password.DecryptRSA(""));
 		Assert.Equal(2, Cfg.IntervalListMin);
 		Assert.Equal(9, Cfg.IntervalDetailMax);
 		Assert.Equal("http://a.example", Cfg.FilterUrls);
