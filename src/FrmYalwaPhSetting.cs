@@ -157,7 +157,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug("" + ex.Message, Module1.SERT("ᐘᐯᐯᐲᐯ", 163976285));
+                App.Debug(ex.Message, Module1.SERT("ᐘᐯᐯᐲᐯ", 163976285));
             }
             FilterPhoneInitialInfo.Text = text + Module1.SERT("塞塐", 571693168) + Sunny.UI.BaseConfig<CT>.Current.PhoneInitial;
         }
